@@ -40,6 +40,7 @@ public class CoinScript : MonoBehaviour
         // after a hidden collect.
         transform.localPosition = defaultPos;
         sp.enabled = true;  // active the coin Renderer
+        coinAnimator.SetBool("isCollect", false);
     }
 
     void Update ()
@@ -50,9 +51,10 @@ public class CoinScript : MonoBehaviour
     {
         if (collisionInfo.gameObject.CompareTag(ConstantsAndTags.PLAYER_BODY_TAG))
         {
-            // The Animator must define an "isCollect" bool; nothing here resets it to false, so a
-            // re-enabled coin keeps that state.
+            // The Animator must define an "isCollect" bool; OnEnable sets it back to false.
             coinAnimator.SetBool("isCollect", true);
+            // Flies to the coin counter at the top left and hides until its platform comes back.
+            StartCoroutine(AnimateCoin(gameObject, CameraPosition.TOP_LEFT, 0.5f, true));
 
             // Score and sound fire on every player-body trigger entry, so a coin not hidden in
             // time can be counted more than once.

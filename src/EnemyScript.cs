@@ -191,6 +191,7 @@ public class EnemyScript : MonoBehaviour
     public void ResetEnemy()
     {
         enemyAnimator.speed = 1;
+        GetComponent<SpriteRenderer>().enabled = true; // DisablePlayer hid it when it was killed
         enemyAnimator.SetBool("enemyRun", true);
         enemyAnimator.SetBool("enemyDeath", false);
         enemyAnimator.SetBool("enemyIdle", false);

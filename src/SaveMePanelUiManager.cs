@@ -29,10 +29,10 @@ public class SaveMePanelUiManager : MonoBehaviour
                 + ScoreManagerScript.Instance.Distance
                 + ScoreManagerScript.Instance.KillEnemy * 500
                 + ScoreManagerScript.Instance.BackFlip * 100;
-            // Only the displayed value takes the larger one; the stored high score is not written
-            // here.
+            // A beaten high score is stored.
             if (ScoreManagerScript.Instance.Score > ScoreManagerScript.Instance.HighScore)
             {
+                ScoreManagerScript.Instance.HighScore = ScoreManagerScript.Instance.Score;
                 highScoreText.text = string.Empty + ScoreManagerScript.Instance.Score;
             }
             else

@@ -20,7 +20,8 @@ public class ScoreManagerScript : MonoBehaviour
     public Text distanceText;
     public Text killEnemyText;
 
-    private bool isStartDistanceCointer = true;
+    // Off in the menus; CharacterScript.ResetPlayer turns it on when a run starts.
+    private bool isStartDistanceCointer = false;
 
 
     void Awake()
@@ -39,8 +40,8 @@ public class ScoreManagerScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // Runs for the component's lifetime, including menus; only IsStartDistanceCounter pauses
-        // counting.
+        // Runs for the component's lifetime; IsStartDistanceCounter is off in the menus and after a
+        // death.
         StartCoroutine(DistanceCounter());
     }
 
@@ -136,6 +137,7 @@ public class ScoreManagerScript : MonoBehaviour
         set
         {
             distance = value;
+            distanceText.text = string.Empty + distance;
             // Checked on every tick, so the record is saved during the run rather than at its end.
             if (distance > HighDistance)
                 HighDistance = distance;
@@ -156,8 +158,8 @@ public class ScoreManagerScript : MonoBehaviour
         set
         {
             killEnemy = value;
-            // Adds the assigned value itself to the stored total.
-            TotalKillEnemy = TotalKillEnemy + value;
+            // Adds one to the stored total for each increment, as Coin does.
+            TotalKillEnemy = TotalKillEnemy + 1;
             killEnemyText.text = string.Empty + killEnemy;
         }
     }
@@ -176,7 +178,7 @@ public class ScoreManagerScript : MonoBehaviour
         set
         {
             backflip = value;
-            TotalBackFlip = TotalBackFlip + value;
+            TotalBackFlip = TotalBackFlip + 1;
 
         }
     }

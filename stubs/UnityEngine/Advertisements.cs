@@ -1,0 +1,49 @@
+// Stand-in for Unity Ads (UnityEngine.Advertisements): no network; a shown video prints one line
+// and ends with the viewer's result, Finished unless a test sets another.
+using System;
+
+namespace UnityEngine.Advertisements
+{
+    public enum ShowResult
+    {
+        Failed,
+        Skipped,
+        Finished
+    }
+
+    public class ShowOptions
+    {
+        public bool pause;
+        public Action<ShowResult> resultCallback;
+    }
+
+    public static class Advertisement
+    {
+        static bool initialized;
+
+        /** How the viewer ends the next videos. */
+        public static ShowResult viewerResult = ShowResult.Finished;
+
+        internal static void Reset()
+        {
+            initialized = false;
+            viewerResult = ShowResult.Finished;
+        }
+
+        public static void Initialize(string gameId, bool testMode)
+        {
+            initialized = true;
+        }
+
+        public static bool isReady()
+        {
+            return initialized;
+        }
+
+        public static void Show(string placementId, ShowOptions showOptions)
+        {
+            Console.WriteLine("ad: rewarded video, " + viewerResult);
+            showOptions.resultCallback(viewerResult);
+        }
+    }
+}
