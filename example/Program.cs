@@ -47,7 +47,7 @@ void PrintScreen()
 {
     UIManagerScript ui = scene.ui;
     GameObject[] panels = { ui.startUpPanel, ui.santaUpgradePanel, ui.instructionPanel, ui.saveMePanel, ui.gameOverPanel, ui.backImage };
-    Console.WriteLine("[screen] " + string.Join(", ", panels.Where(p => p.activeSelf).Select(p => p.name)));
+    Console.WriteLine("[screen] " + string.Join(", ", panels.Where(p => p.activeSelf).Select(p => p.name).DefaultIfEmpty("no panel")));
     foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
         Console.WriteLine("  " + text.gameObject.transform.parent.gameObject.name + "/" + text.gameObject.name + ": " + text.text);
     foreach (Image image in UnityEngine.Object.FindObjectsOfType<Image>())

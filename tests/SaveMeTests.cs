@@ -66,9 +66,11 @@ public class SaveMeTests : GameTest
         Assert.True(scene.santa.IsSantaDie);
 
         Advertisement.viewerResult = ShowResult.Finished;
+        int distance = Score.Distance;
         scene.saveMe.OnShowVideoButtonClick();
         Host.Run(0.6f);
         Assert.False(scene.santa.IsSantaDie);
+        Assert.True(Score.Distance > distance);
         Assert.False(scene.ui.saveMePanel.activeSelf);
         Assert.Equal(1, scene.santa.SavePlayerCounter);
     }
