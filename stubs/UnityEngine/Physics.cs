@@ -90,6 +90,8 @@ namespace UnityEngine
         internal static void Simulate(float deltaTime)
         {
             List<Collider2D> colliders = ActiveColliders();
+            List<Rigidbody2D> bodies = colliders.Select(c => c.body).ToList();
+            List<Collider2D> grounds = colliders.Where((c, i) => !c.isTrigger && bodies[i] == null).ToList();
             foreach (Rigidbody2D rb in Object.FindObjectsOfType<Rigidbody2D>())
             {
                 if (!rb.isKinematic)
@@ -98,10 +100,10 @@ namespace UnityEngine
                 rb.transform.position += move;
                 if (rb.isKinematic)
                     continue;
-                foreach (Collider2D own in colliders.Where(c => !c.isTrigger && c.body == rb))
+                foreach (Collider2D own in colliders.Where((c, i) => !c.isTrigger && bodies[i] == rb))
                 {
                     // Lands on static ground that it was above before this step.
-                    foreach (Collider2D ground in colliders.Where(c => !c.isTrigger && c.body == null))
+                    foreach (Collider2D ground in grounds)
                     {
                         Bounds a = own.bounds, b = ground.bounds;
                         if (Overlap(a, b, 0) && a.min.y - move.y >= b.max.y - 0.01f)
@@ -115,7 +117,6 @@ namespace UnityEngine
             }
 
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
-            List<Rigidbody2D> bodies = colliders.Select(c => c.body).ToList();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                     if ((bodies[i] != null || bodies[j] != null) && bodies[i] != bodies[j]
