@@ -69,6 +69,13 @@ public abstract class GameTest
         RunUntil(() => thing.transform.position.x - scene.santa.PlayerPosition.x < distance);
     }
 
+    /** The piece goes back to the pool and is laid again, as PlateFormManagerScript does. */
+    protected static void ReturnFromPool(GameObject piece)
+    {
+        PoolManager.Instance.ReCycleGameObject(piece);
+        piece.SetActive(true);
+    }
+
     protected void DieOnEnemy()
     {
         OnlyPieces(scene.plateForms.enemyPlateformPrefab);

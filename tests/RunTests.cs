@@ -68,9 +68,7 @@ public class RunTests : GameTest
         Assert.False(coin.GetComponent<SpriteRenderer>().enabled);
         Assert.True(coin.transform.position.y > 4);
 
-        GameObject piece = coin.transform.parent.gameObject;
-        PoolManager.Instance.ReCycleGameObject(piece);
-        piece.SetActive(true);
+        ReturnFromPool(coin.transform.parent.gameObject);
         Assert.True(coin.GetComponent<SpriteRenderer>().enabled);
         Assert.Equal(place, coin.transform.localPosition);
         Assert.False(coin.GetComponent<Animator>().GetBool("isCollect"));
@@ -91,9 +89,7 @@ public class RunTests : GameTest
         Host.Run(0.5f);
         Assert.False(enemy.GetComponent<SpriteRenderer>().enabled);
 
-        GameObject piece = enemy.transform.parent.gameObject;
-        PoolManager.Instance.ReCycleGameObject(piece);
-        piece.SetActive(true);
+        ReturnFromPool(enemy.transform.parent.gameObject);
         Assert.True(enemy.GetComponent<SpriteRenderer>().enabled);
     }
 
