@@ -114,8 +114,9 @@ public class EnemyScript : MonoBehaviour
                 transform.rotation = Quaternion.RotateTowards(transform.rotation, rotationQ, enemyRigidbody.gravityScale * Time.deltaTime);
                 // Cast the ray upwards
                 var hit = Physics2D.Raycast(transform.position, Vector3.up, Mathf.Infinity, 1 << LayerMask.NameToLayer("Ground"));
-                // rotate the object according to the plane is pointing upwards
-                transform.rotation = Quaternion.FromToRotation(transform.up, hit.normal);
+                // rotate the object according to the plane is pointing upwards; with no hit it keeps
+                // the jump angle
+                transform.rotation = Quaternion.FromToRotation(transform.up, hit.normal) * transform.rotation;
                 #endregion
             }
         }
@@ -133,9 +134,8 @@ public class EnemyScript : MonoBehaviour
             if (CharacterScript.Instance.IsKillEnemy)
             {
                 CharacterScript.Instance.IsKillEnemy = false;
-                // Death animation speed scales with current velocity; a standing enemy gets speed
-                // 0 and the animation freezes.
-                enemyAnimator.speed = enemyRigidbody.velocity.magnitude;
+                // Death animation speed scales with current velocity, 1 at full run speed.
+                enemyAnimator.speed = enemyRigidbody.velocity.magnitude / enemySpeed;
                 enemyAnimator.SetBool("enemyDeath", true);
                 enemyAnimator.SetBool("enemyRun", false);
                

@@ -109,13 +109,16 @@ public class SaveMePanelUiManager : MonoBehaviour
     public void OnShowVideoButtonClick()
     {
         AudioManager.Instance.PlayAudioClip(ConstantsAndTags.SOUND_BUTTON_CLICK);
-        // Revives whenever ShowAd returns true, which it does whenever an ad was ready.
-        if (CharacterScript.Instance.SavePlayerCounter < 2 && UnityAdsManager.Instance.ShowAd())
+        // Revives only once the ad reports the video watched to the end, after ShowAd has returned.
+        if (CharacterScript.Instance.SavePlayerCounter < 2)
         {
-            CharacterScript.Instance.ResetSantaAnimation();
-            CharacterScript.Instance.SavePlayer();
-            UIManagerScript.Instance.IsEnableSaveMePanel = false;
-            GoogleAdsManager.Instance.IsShowAd = true;
+            UnityAdsManager.Instance.ShowAd(() =>
+            {
+                CharacterScript.Instance.ResetSantaAnimation();
+                CharacterScript.Instance.SavePlayer();
+                UIManagerScript.Instance.IsEnableSaveMePanel = false;
+                GoogleAdsManager.Instance.IsShowAd = true;
+            });
         }
     }
 

@@ -38,11 +38,11 @@ public class UnityAdsManager : MonoBehaviour
 
 	/**
 	 * Show video ad if video is not ready return false
-	 * 
+	 * onFinished runs once the video is watched to the end
 	 * 
 	 * 
 	 */
-	public bool ShowAd()
+	public bool ShowAd(System.Action onFinished)
 	{
 
         // Returns false only when no ad is ready to show.
@@ -61,6 +61,7 @@ public class UnityAdsManager : MonoBehaviour
                     case ShowResult.Finished:
                         Debug.Log("show");
                         resultBool = true;
+                        onFinished();
                         break;
 
                     case ShowResult.Skipped:

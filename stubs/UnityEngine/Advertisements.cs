@@ -1,5 +1,6 @@
 // Stand-in for Unity Ads (UnityEngine.Advertisements): no network; a shown video prints one line
-// and ends with the viewer's result, Finished unless a test sets another.
+// and, as in the SDK, Show returns at once: the video ends at the next frame with the viewer's
+// result, Finished unless a test sets another.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -20,6 +21,7 @@ namespace UnityEngine.Advertisements
     public static class Advertisement
     {
         static bool initialized;
+        static Action ending;
 
         /** How the viewer ends the next videos. */
         public static ShowResult viewerResult = ShowResult.Finished;
@@ -27,6 +29,7 @@ namespace UnityEngine.Advertisements
         internal static void Reset()
         {
             initialized = false;
+            ending = null;
             viewerResult = ShowResult.Finished;
         }
 
@@ -43,7 +46,17 @@ namespace UnityEngine.Advertisements
         public static void Show(string placementId, ShowOptions showOptions)
         {
             Console.WriteLine("ad: rewarded video, " + viewerResult);
-            showOptions.resultCallback(viewerResult);
+            ShowResult result = viewerResult;
+            ending = () => showOptions.resultCallback(result);
+        }
+
+        /** The video shown closes; Host calls it each frame. */
+        internal static void End()
+        {
+            Action end = ending;
+            ending = null;
+            if (end != null)
+                end();
         }
     }
 }

@@ -37,10 +37,11 @@ namespace UnityEngine
             Advertisement.Reset();
         }
 
-        /** One frame: pending Starts, FixedUpdate, physics, Update, due coroutines and Invokes, destroys. */
+        /** One frame: a shown video ends, pending Starts, FixedUpdate, physics, Update, due coroutines and Invokes, destroys. */
         public static void Step()
         {
             time += frameTime;
+            Advertisement.End();
             List<MonoBehaviour> behaviours = objects.Where(o => o.activeInHierarchy)
                 .SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
             foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started).ToList())
