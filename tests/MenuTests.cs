@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1 to 6 and 16: the start-up menu, character selection and the play button.</summary>
+/// <summary>The start-up menu, character selection and the play button.</summary>
 public class MenuTests : GameTest
 {
     [Fact]

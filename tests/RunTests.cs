@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 7 to 11 and 17: the run, the platforms, coins, enemies, rocks and back flips.</summary>
+/// <summary>The run, the platforms, coins, enemies, rocks and back flips.</summary>
 public class RunTests : GameTest
 {
     static GameObject[] Pieces()

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-/// <summary>Jobs 12 to 15 and 18: the save-me panel, revives, close, music and ads.</summary>
+/// <summary>The save-me panel, revives, close, music and ads.</summary>
 public class SaveMeTests : GameTest
 {
     [Fact]
