@@ -118,7 +118,7 @@ public class SantaUpgradeManager : MonoBehaviour
             for (int i = 0; i < unlockRequimentArray.Length; i++)
             {
                 // Any item other than "coin" fails the whole check.
-                if (GetItemName(unlockRequimentArray[i]).ToString() == "coin"
+                if (GetItemName(unlockRequimentArray[i]) == "coin"
                     && GetNoOfItem(unlockRequimentArray[i]) <= ScoreManagerScript.Instance.TotalCoins)
                 {
                     isSantaIsUnlocked = true;
