@@ -140,7 +140,7 @@ public class EnemyScript : MonoBehaviour
                 enemyAnimator.SetBool("enemyRun", false);
                
                 // Hides the sprite half a second later so the death animation can play first.
-                Invoke("DisablePlayer",0.5f);
+                Invoke("DisableEnemy",0.5f);
                 ScoreManagerScript.Instance.KillEnemy++; //Kill an enemy
 
                 AudioManager.Instance.PlayAudioClip(ConstantsAndTags.SOUND_ENEMY_DIE);
@@ -191,7 +191,7 @@ public class EnemyScript : MonoBehaviour
     public void ResetEnemy()
     {
         enemyAnimator.speed = 1;
-        GetComponent<SpriteRenderer>().enabled = true; // DisablePlayer hid it when it was killed
+        GetComponent<SpriteRenderer>().enabled = true; // DisableEnemy hid it when it was killed
         enemyAnimator.SetBool("enemyRun", true);
         enemyAnimator.SetBool("enemyDeath", false);
         enemyAnimator.SetBool("enemyIdle", false);
@@ -207,7 +207,7 @@ public class EnemyScript : MonoBehaviour
         gameObject.transform.localPosition = resetToPos;
         gameObject.transform.localRotation = resetToRotate;
     }
-    private void DisablePlayer()
+    private void DisableEnemy()
     {
         gameObject.GetComponent<SpriteRenderer>().enabled = false;
     }
