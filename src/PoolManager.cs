@@ -149,8 +149,8 @@ public class PoolManager : MonoBehaviour
         {
             // FindGameObjectsWithTag returns active objects only, so already-pooled inactive ones
             // are not added twice.
-            GameObject[] listOfGamePlaty = GameObject.FindGameObjectsWithTag(key);//Platys
-            foreach (GameObject gameObj in listOfGamePlaty)
+            GameObject[] listOfGameObjects = GameObject.FindGameObjectsWithTag(key);
+            foreach (GameObject gameObj in listOfGameObjects)
             {
                 ReCycleGameObject(gameObj);
             }

@@ -23,12 +23,12 @@ public class RockScript : MonoBehaviour
         if (coinBunches == null)
         {
             coinBunches = new List<GameObject>();
-            Transform[] coins = GetComponentsInChildren<Transform>();
-            for (int i = 0; i < coins.Length; i++)
+            Transform[] children = GetComponentsInChildren<Transform>();
+            for (int i = 0; i < children.Length; i++)
             {
-                if (coins[i].gameObject.CompareTag(ConstantsAndTags.COIN_BUNCH_TAG))
+                if (children[i].gameObject.CompareTag(ConstantsAndTags.COIN_BUNCH_TAG))
                 {
-                    coinBunches.Add(coins[i].gameObject);
+                    coinBunches.Add(children[i].gameObject);
                 }
             }
 
